@@ -1,0 +1,70 @@
+using System;
+
+namespace Learn_To_Draw
+{
+	public class User
+	{
+		private string name;
+		private string id;
+		private int mainTabId;
+		private int tabId;
+
+		public User(string name)
+		{
+			this.name = name;
+			id = GetRandom(6);
+			mainTabId = 0;
+			tabId = 0;
+		}
+		public User(string name, string id, int mainTabId, int tabId)
+		{
+			this.name = name;
+			this.id = id;
+			this.mainTabId = mainTabId;
+			this.tabId = tabId;
+		}
+		public void Rename(string name)
+		{
+			this.name  = name;
+		}
+
+		public string GetName()
+		{
+			return name;
+		}
+		public string GetId()
+		{
+			return id;
+		}
+		public int GetMainTabId()
+		{
+			return mainTabId;
+		}
+		public int GetTabId()
+		{
+			return tabId;
+		}
+		public void SetTabIds(int mainTabId, int tabId)
+		{
+			this.mainTabId = mainTabId;
+			this.tabId = tabId;
+		}
+
+		public static string GetRandom(int numChars)
+		{
+			string[] chars = {"A","B","C","D","E","F","G","H","I","J","K","L","M","N","P","Q","R","S","T","U","V","W","X","Y","Z","2","3","4","5","6","7","8","9"};
+			// A new unseeded Random per call uses the clock, so two calls close together can
+			// return the same id.
+			Random r = new Random();
+
+			string id = string.Empty;
+			for(int i = 0; i < numChars; i++){
+				// The upper bound of Next is exclusive, so 0..32 covers all 33 characters. The
+				// letter O and the digits 0 and 1 are left out of the list.
+				id += chars[r.Next(0, 33)];
+			}
+
+			return id;
+		}
+	}
+}
