@@ -7,7 +7,7 @@ namespace Learn_To_Draw
   using System.IO;
   using GrayIris.Utilities;
   using SimilarityCs;
-  using License;
+  using License = License.License;
 
   /// <summary>
   /// Learn.cs
@@ -681,6 +681,21 @@ namespace Learn_To_Draw
       this.Controls.Add(this.cboEraserWidth);
     }
 
+	  private void Learn_Load(object sender, System.EventArgs e)
+	  {
+	    origLayout = new Rectangle[this.Controls.Count];
+	    for (int i=0; i<this.Controls.Count; i++)
+	      origLayout[i] = this.Controls[i].Bounds;
+	    canResize = true;
+
+	    // Opens the tab the active learner had open last
+	    mainTabId = users.Item(0).GetMainTabId();
+	    tabId = users.Item(0).GetTabId();
+	    tabsControl.SelectTab(mainTabId, tabId);
+	    tabs[mainTabId][tabId].LoadData(mainTabId, tabId, users.Item(0));
+	    SetTab(mainTabId, tabId);
+	  }
+
 	  private void Learn_SizeChanged(object sender, System.EventArgs e)
 	  {
 	    if (canResize)
@@ -734,7 +749,7 @@ namespace Learn_To_Draw
 
 	  private void SetTab(int mainTabId, int tabId)
 	  {
-	    if (tabs[mainTabId][tabId].type == TabData.ContentType.Exercise)
+	    if (tabs[mainTabId][tabId].type == TabData.Type.Image)
 	    {
 	      cellsControl.referenceControl.Visible = false;
 	      cellsControl.Visible = true;
@@ -803,17 +818,17 @@ namespace Learn_To_Draw
 	    string myFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
 		    string appFolder = "Learn to Draw";
 		    string userFolder = users.Item(0).GetId();
-		    DirectoryInfo dirinfo = new DirectoryInfo(myFolder + "\\" + appFolder);
+		    DirectoryInfo dirinfo = new DirectoryInfo(Path.Combine(myFolder, appFolder));
 		    if (!dirinfo.Exists)
 			    dirinfo.Create();
-		    dirinfo = new DirectoryInfo(myFolder + "\\" + appFolder + "\\" + userFolder);
+		    dirinfo = new DirectoryInfo(Path.Combine(myFolder, appFolder, userFolder));
 		    if (!dirinfo.Exists)
 			    dirinfo.Create();
 		    string appId = mainTabId + "." + tabId;
 		    if (tabs[mainTabId][tabId].drawBitmap0 != null)
 		    {
-			    tabs[mainTabId][tabId].drawBitmap0.Save(myFolder + "\\" + appFolder + "\\" + userFolder + "\\" + appId + ".jpeg", System.Drawing.Imaging.ImageFormat.Jpeg);
-			    TextWriter tw = new StreamWriter(myFolder + "\\" + appFolder + "\\" + userFolder + "\\" + appId + ".txt", false);
+			    tabs[mainTabId][tabId].drawBitmap0.Save(Path.Combine(myFolder, appFolder, userFolder, appId + ".jpeg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+			    TextWriter tw = new StreamWriter(Path.Combine(myFolder, appFolder, userFolder, appId + ".txt"), false);
 			    for (int i=0; i<tabs[mainTabId][tabId].scores.GetLength(0); i++)
 			    {
 				    tw.WriteLine(tabs[mainTabId][tabId].scores[i]);
@@ -865,7 +880,7 @@ namespace Learn_To_Draw
 	  /// </summary>
 	  private void Zoom(DrawingControl.Mode mode, double x, double y)
 	  {
-	    if (tabs[mainTabId][tabId].type == TabData.ContentType.Exercise)
+	    if (tabs[mainTabId][tabId].type == TabData.Type.Image)
 	    {
 		    if (mode == DrawingControl.Mode.ZoomIn)
 		    {
@@ -894,7 +909,7 @@ namespace Learn_To_Draw
 
 	  private void MoveXY(int x, int y)
 	  {
-	    if (tabs[mainTabId][tabId].type == TabData.ContentType.Exercise)
+	    if (tabs[mainTabId][tabId].type == TabData.Type.Image)
 	    {
 	      // Converts a step in screen pixels into bitmap pixels with integer division. 5 pixels on
 	      // a 280-wide view of a 400-wide bitmap gives 2000/280 = 7.
@@ -956,7 +971,7 @@ namespace Learn_To_Draw
       // reference zoom uses.
       if (e.Control && e.KeyCode == Keys.Oemplus)
       {
-	      if (tabs[mainTabId][tabId].type == TabData.ContentType.Exercise)
+	      if (tabs[mainTabId][tabId].type == TabData.Type.Image)
 	      {
 		      double x = tabs[mainTabId][tabId].drawBitmap0.Width*(tabs[mainTabId][tabId].cellx+0.5)/tabs[mainTabId][tabId].gridx;
 		      double y = tabs[mainTabId][tabId].drawBitmap0.Height*(tabs[mainTabId][tabId].celly+0.5)/tabs[mainTabId][tabId].gridy;
@@ -965,7 +980,7 @@ namespace Learn_To_Draw
       }
       else if (e.Control && e.KeyCode == Keys.OemMinus)
       {
-	      if (tabs[mainTabId][tabId].type == TabData.ContentType.Exercise)
+	      if (tabs[mainTabId][tabId].type == TabData.Type.Image)
 	      {
 		      double x = tabs[mainTabId][tabId].drawBitmap0.Width*(tabs[mainTabId][tabId].cellx+0.5)/tabs[mainTabId][tabId].gridx;
 		      double y = tabs[mainTabId][tabId].drawBitmap0.Height*(tabs[mainTabId][tabId].celly+0.5)/tabs[mainTabId][tabId].gridy;
@@ -1093,7 +1108,7 @@ namespace Learn_To_Draw
 
 	  private void pbxClearAll_Click(object sender, System.EventArgs e)
 	  {
-	    if (tabs[mainTabId][tabId].type == TabData.ContentType.Exercise)
+	    if (tabs[mainTabId][tabId].type == TabData.Type.Image)
 	    {
 		    Clear clear = new Clear();
 		    clear.ShowDialog();
@@ -1233,15 +1248,15 @@ namespace Learn_To_Draw
 		    string appFolder = "Learn to Draw";
 		    string userFolder = users.Item(0).GetId();
 		    string appId = mainTabId + "." + tabId;
-		    DirectoryInfo dirinfo = new DirectoryInfo(myFolder + "\\" + appFolder);
+		    DirectoryInfo dirinfo = new DirectoryInfo(Path.Combine(myFolder, appFolder));
 		    if (!dirinfo.Exists)
 			    dirinfo.Create();
-		    dirinfo = new DirectoryInfo(myFolder + "\\" + appFolder + "\\" + userFolder);
+		    dirinfo = new DirectoryInfo(Path.Combine(myFolder, appFolder, userFolder));
 		    if (!dirinfo.Exists)
 			    dirinfo.Create();
 		    // The score file is rewritten at once, but the drawing image is not. notSaved stays
 		    // true, so the drawing is still offered for saving later.
-		    TextWriter tw = new StreamWriter(myFolder + "\\" + appFolder + "\\" + userFolder + "\\" + appId + ".txt", false);
+		    TextWriter tw = new StreamWriter(Path.Combine(myFolder, appFolder, userFolder, appId + ".txt"), false);
 		    for (int i=0; i<tabs[mainTabId][tabId].scores.GetLength(0); i++)
 		    {
 		      tw.WriteLine(tabs[mainTabId][tabId].scores[i]);
@@ -1286,13 +1301,13 @@ namespace Learn_To_Draw
 
 	private void DisplayProgress()
 	{
-	  // scores is a flat per-cell array, and the open cell's entry is picked from cellx and celly.
+	  // scores is stored row by row, so the open cell's entry is at cellx + celly * gridx.
 	  // 80 or more shows in green.
-	  if (tabs[mainTabId][tabId].scores[tabs[mainTabId][tabId].cellx+tabs[mainTabId][tabId].celly*tabs[mainTabId][tabId].gridy] >= 80)
+	  if (tabs[mainTabId][tabId].scores[tabs[mainTabId][tabId].cellx+tabs[mainTabId][tabId].celly*tabs[mainTabId][tabId].gridx] >= 80)
       lblCellProgress.ForeColor = Color.Green;
     else
 	    lblCellProgress.ForeColor = Color.Black;
-	  lblCellProgress.Text = tabs[mainTabId][tabId].scores[tabs[mainTabId][tabId].cellx+tabs[mainTabId][tabId].celly*tabs[mainTabId][tabId].gridy].ToString();
+	  lblCellProgress.Text = tabs[mainTabId][tabId].scores[tabs[mainTabId][tabId].cellx+tabs[mainTabId][tabId].celly*tabs[mainTabId][tabId].gridx].ToString();
 
   	if (tabs[mainTabId][tabId].score >= 80)
 	    lblDrawingProgress.ForeColor = Color.Green;
@@ -1312,7 +1327,7 @@ namespace Learn_To_Draw
         {
           // A zero average marks a tab whose cell scores are not in memory yet, so they are read
           // from the learner's score file.
-          if (tabs[i][j].type == TabData.ContentType.Exercise)
+          if (tabs[i][j].type == TabData.Type.Image)
           {
 	          // Load from file the cell scores of unvisited cells
 	          if (tabs[i][j].AverageScores() == 0)
@@ -1327,7 +1342,7 @@ namespace Learn_To_Draw
 	  }
 	  progress /= exercises;
 	  progress = (float)System.Math.Round(progress, 2);
-	  lblCourseProgress.Text = "Course Progress " + progress + "%";
+	  lblCourseProgress.Text = "Course Progress " + Math.Round(100*progress) + "%";
   	pgbProgress.Value = (int)(100*progress);
 	}
 

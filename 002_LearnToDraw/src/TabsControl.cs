@@ -147,13 +147,13 @@ namespace Learn_To_Draw
 			{
 				this.user = user;
 
-				string appDataPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+				string appDataPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
 				string appDir = "Learn to Draw";
 
 				string filename = i + "." + j;
 
 				try{
-					Bitmap tempBitmap = (Bitmap)Bitmap.FromFile(appDataPath + "\\" + appDir + "\\" + user.GetId() + "\\" + filename + ".jpeg");
+					Bitmap tempBitmap = (Bitmap)Bitmap.FromFile(System.IO.Path.Combine(appDataPath, appDir, user.GetId(), filename + ".jpeg"));
 					// The saved picture is redrawn at the reference size, so a stored file of
 					// another size is stretched to fit. refBitmap0 must already be loaded or this
 					// throws.
@@ -179,7 +179,7 @@ namespace Learn_To_Draw
 
 		public int LoadScores(int i, int j, User user)
 		{
-			string appDataPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+			string appDataPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
 			string appDir = "Learn to Draw";
 
 			string filename = i + "." + j;
@@ -188,7 +188,7 @@ namespace Learn_To_Draw
 			{
 				// The file holds one float per line, one line per grid cell, in the same order as
 				// the scores array.
-				System.IO.TextReader tr = new System.IO.StreamReader(appDataPath + "\\" + appDir + "\\" + user.GetId() + "\\" + filename + ".txt");
+				System.IO.TextReader tr = new System.IO.StreamReader(System.IO.Path.Combine(appDataPath, appDir, user.GetId(), filename + ".txt"));
 
 				for(int k = 0; k < scores.GetLength(0); k++){
 					scores[k] = float.Parse(tr.ReadLine());
