@@ -683,9 +683,10 @@ namespace Learn_To_Draw
 
 	  private void Learn_Load(object sender, System.EventArgs e)
 	  {
+	    // origLayout is kept at the designer size, whatever size the form opens at
 	    origLayout = new Rectangle[this.Controls.Count];
 	    for (int i=0; i<this.Controls.Count; i++)
-	      origLayout[i] = this.Controls[i].Bounds;
+	      origLayout[i] = new Rectangle(this.Controls[i].Left*formDesignerWidth/this.Width, this.Controls[i].Top*formDesignerHeight/this.Height, this.Controls[i].Width*formDesignerWidth/this.Width, this.Controls[i].Height*formDesignerHeight/this.Height);
 	    canResize = true;
 
 	    // Opens the tab the active learner had open last

@@ -33,6 +33,7 @@ namespace Learn_To_Draw
 			this.txtHelp.ReadOnly = true;
 			this.txtHelp.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
 			this.txtHelp.Size = new System.Drawing.Size(424, 296);
+			this.txtHelp.TabStop = false;
 			this.txtHelp.TabIndex = 0;
 			this.txtHelp.Text = "Tabs: the upper tabs choose a lesson and the lower tabs its pages. A text page is read, an exercise is drawn.\r\n\r\n" +
 				"Reference and cells: on an exercise the left view shows the open cell of the reference picture, with guide lines at its borders. Click another cell in the left view to open it. Draw the same lines in the drawing area on the right, over its cell grid.\r\n\r\n" +
