@@ -71,8 +71,12 @@ namespace LearnToDraw.Tests
 				Assert.True(Program.Dark(tab.drawBitmap0, row) > 200);
 				Assert.True(tab.notSaved);
 
+				// the round eraser cursor follows the width
+				Control grid = (Control)Program.Get(drawing, "gridDrawing");
 				Program.Call(learn, "pbxEraser_Click", null, EventArgs.Empty);
+				Assert.Equal(new Size(16, 16), grid.Cursor.Size);
 				((ComboBox)Program.Get(learn, "cboEraserWidth")).SelectedIndex = 9;
+				Assert.Equal(new Size(32, 32), grid.Cursor.Size);
 				Stroke(drawing, 30, 250, 25);
 				Assert.Equal(0, Program.Dark(tab.drawBitmap0, row));
 			}

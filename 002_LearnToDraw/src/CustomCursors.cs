@@ -7,7 +7,7 @@ namespace Learn_To_Draw
     /// <summary>
     /// Builds every drawing cursor once, in the constructor: a pencil, zoom-in and zoom-out
     /// magnifiers, and one round eraser for each width. Each cursor is made from a drawn bitmap
-    /// through GetHicon.
+    /// through MakeCursor.
     /// </summary>
     public class CustomCursors
     {
@@ -149,7 +149,7 @@ namespace Learn_To_Draw
             g.DrawPath(p, gp);
             // The cursor shows the bitmap at its own size. Only the outline is drawn, so the
             // inside of the pencil stays transparent.
-            Pencil = new Cursor(pencilBmp.GetHicon());
+            Pencil = MakeCursor(pencilBmp);
 
             // The zoom-in glyph is a 16-pixel circle centred on (16,16), a plus sign through that
             // centre, and a handle running from (22,22) to the bottom-right corner.
@@ -160,7 +160,7 @@ namespace Learn_To_Draw
             g.DrawLine(p, 16, 10, 16, 22);
             g.DrawLine(p, 22, 22, 32, 32);
             g.DrawEllipse(p, 8, 8, 16, 16);
-            ZoomIn = new Cursor(zoomInBmp.GetHicon());
+            ZoomIn = MakeCursor(zoomInBmp);
 
             // The zoom-out glyph matches zoom-in but has only the horizontal bar, with no vertical
             // stroke.
@@ -170,7 +170,7 @@ namespace Learn_To_Draw
             g.DrawLine(p, 10, 16, 22, 16);
             g.DrawLine(p, 22, 22, 32, 32);
             g.DrawEllipse(p, 8, 8, 16, 16);
-            ZoomOut = new Cursor(zoomOutBmp.GetHicon());
+            ZoomOut = MakeCursor(zoomOutBmp);
             // Only this last Graphics object is disposed; the earlier ones were replaced when g
             // was reassigned.
             g.Dispose();
@@ -202,8 +202,8 @@ namespace Learn_To_Draw
                 // past the fill; the margin from the size formula leaves room for it.
                 g.DrawEllipse(p, x / 2 - i / 2, x / 2 - i / 2, i, i);
                 g.Dispose();
-                // The icon handle is taken inside AssignEraser before the bitmap is disposed on
-                // the next line, so this call must stay ahead of that Dispose.
+                // The cursor is made inside AssignEraser before the bitmap is disposed on the
+                // next line, so this call must stay ahead of that Dispose.
                 AssignEraser(i, bmp);
                 bmp.Dispose();
             }
@@ -214,310 +214,350 @@ namespace Learn_To_Draw
         }
 
         /// <summary>
+        /// A cursor showing bmp with its hot spot at the centre. Mono can't make an X cursor from
+        /// the handle GetHicon gives, so there the bitmap goes in as a one-bit .cur stream: a
+        /// transparent pixel is set in the AND mask, a light one in the XOR bits, rows bottom up.
+        /// </summary>
+        private static Cursor MakeCursor(Bitmap bmp)
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+                return new Cursor(bmp.GetHicon());
+
+            int stride = (bmp.Width + 31) / 32 * 4;
+            byte[] xor = new byte[stride * bmp.Height];
+            byte[] and = new byte[stride * bmp.Height];
+            for (int y = 0; y < bmp.Height; y++)
+                for (int x = 0; x < bmp.Width; x++)
+                {
+                    Color c = bmp.GetPixel(x, y);
+                    int i = (bmp.Height - 1 - y) * stride + x / 8;
+                    if (c.A < 128)
+                        and[i] |= (byte)(0x80 >> (x % 8));
+                    else if (c.GetBrightness() > 0.5)
+                        xor[i] |= (byte)(0x80 >> (x % 8));
+                }
+
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            System.IO.BinaryWriter w = new System.IO.BinaryWriter(stream);
+            // the file header and its one entry
+            w.Write((short)0); w.Write((short)2); w.Write((short)1);
+            w.Write((byte)bmp.Width); w.Write((byte)bmp.Height); w.Write((byte)2); w.Write((byte)0);
+            w.Write((short)(bmp.Width / 2)); w.Write((short)(bmp.Height / 2));
+            w.Write(40 + 8 + xor.Length + and.Length); w.Write(22);
+            // the bitmap header, black and white, then the bits
+            w.Write(40); w.Write(bmp.Width); w.Write(2 * bmp.Height); w.Write((short)1); w.Write((short)1);
+            w.Write(0); w.Write(0); w.Write(0); w.Write(0); w.Write(2); w.Write(0);
+            w.Write(0x000000); w.Write(0xFFFFFF);
+            w.Write(xor); w.Write(and);
+            stream.Position = 0;
+            return new Cursor(stream);
+        }
+
+        /// <summary>
         /// Stores the cursor for width i in the matching EraserN field. A value of i with no case
         /// leaves every field unchanged and drops the bitmap without making a cursor.
         /// </summary>
         private void AssignEraser(int i,Bitmap bmp){
             switch(i){
                 case 1:
-                    Eraser1 = new Cursor(bmp.GetHicon());
+                    Eraser1 = MakeCursor(bmp);
                     break;
                 case 2:
-                    Eraser2 = new Cursor(bmp.GetHicon());
+                    Eraser2 = MakeCursor(bmp);
                     break;
                 case 3:
-                    Eraser3 = new Cursor(bmp.GetHicon());
+                    Eraser3 = MakeCursor(bmp);
                     break;
                 case 4:
-                    Eraser4 = new Cursor(bmp.GetHicon());
+                    Eraser4 = MakeCursor(bmp);
                     break;
                 case 5:
-                    Eraser5 = new Cursor(bmp.GetHicon());
+                    Eraser5 = MakeCursor(bmp);
                     break;
                 case 6:
-                    Eraser6 = new Cursor(bmp.GetHicon());
+                    Eraser6 = MakeCursor(bmp);
                     break;
                 case 7:
-                    Eraser7 = new Cursor(bmp.GetHicon());
+                    Eraser7 = MakeCursor(bmp);
                     break;
                 case 8:
-                    Eraser8 = new Cursor(bmp.GetHicon());
+                    Eraser8 = MakeCursor(bmp);
                     break;
                 case 9:
-                    Eraser9 = new Cursor(bmp.GetHicon());
+                    Eraser9 = MakeCursor(bmp);
                     break;
                 case 10:
-                    Eraser10 = new Cursor(bmp.GetHicon());
+                    Eraser10 = MakeCursor(bmp);
                     break;
                 case 11:
-                    Eraser11 = new Cursor(bmp.GetHicon());
+                    Eraser11 = MakeCursor(bmp);
                     break;
                 case 12:
-                    Eraser12 = new Cursor(bmp.GetHicon());
+                    Eraser12 = MakeCursor(bmp);
                     break;
                 case 13:
-                    Eraser13 = new Cursor(bmp.GetHicon());
+                    Eraser13 = MakeCursor(bmp);
                     break;
                 case 14:
-                    Eraser14 = new Cursor(bmp.GetHicon());
+                    Eraser14 = MakeCursor(bmp);
                     break;
                 case 15:
-                    Eraser15 = new Cursor(bmp.GetHicon());
+                    Eraser15 = MakeCursor(bmp);
                     break;
                 case 16:
-                    Eraser16 = new Cursor(bmp.GetHicon());
+                    Eraser16 = MakeCursor(bmp);
                     break;
                 case 17:
-                    Eraser17 = new Cursor(bmp.GetHicon());
+                    Eraser17 = MakeCursor(bmp);
                     break;
                 case 18:
-                    Eraser18 = new Cursor(bmp.GetHicon());
+                    Eraser18 = MakeCursor(bmp);
                     break;
                 case 19:
-                    Eraser19 = new Cursor(bmp.GetHicon());
+                    Eraser19 = MakeCursor(bmp);
                     break;
                 case 20:
-                    Eraser20 = new Cursor(bmp.GetHicon());
+                    Eraser20 = MakeCursor(bmp);
                     break;
                 case 21:
-                    Eraser21 = new Cursor(bmp.GetHicon());
+                    Eraser21 = MakeCursor(bmp);
                     break;
                 case 22:
-                    Eraser22 = new Cursor(bmp.GetHicon());
+                    Eraser22 = MakeCursor(bmp);
                     break;
                 case 23:
-                    Eraser23 = new Cursor(bmp.GetHicon());
+                    Eraser23 = MakeCursor(bmp);
                     break;
                 case 24:
-                    Eraser24 = new Cursor(bmp.GetHicon());
+                    Eraser24 = MakeCursor(bmp);
                     break;
                 case 25:
-                    Eraser25 = new Cursor(bmp.GetHicon());
+                    Eraser25 = MakeCursor(bmp);
                     break;
                 case 26:
-                    Eraser26 = new Cursor(bmp.GetHicon());
+                    Eraser26 = MakeCursor(bmp);
                     break;
                 case 27:
-                    Eraser27 = new Cursor(bmp.GetHicon());
+                    Eraser27 = MakeCursor(bmp);
                     break;
                 case 28:
-                    Eraser28 = new Cursor(bmp.GetHicon());
+                    Eraser28 = MakeCursor(bmp);
                     break;
                 case 29:
-                    Eraser29 = new Cursor(bmp.GetHicon());
+                    Eraser29 = MakeCursor(bmp);
                     break;
                 case 30:
-                    Eraser30 = new Cursor(bmp.GetHicon());
+                    Eraser30 = MakeCursor(bmp);
                     break;
                 case 31:
-                    Eraser31 = new Cursor(bmp.GetHicon());
+                    Eraser31 = MakeCursor(bmp);
                     break;
                 case 32:
-                    Eraser32 = new Cursor(bmp.GetHicon());
+                    Eraser32 = MakeCursor(bmp);
                     break;
                 case 33:
-                    Eraser33 = new Cursor(bmp.GetHicon());
+                    Eraser33 = MakeCursor(bmp);
                     break;
                 case 34:
-                    Eraser34 = new Cursor(bmp.GetHicon());
+                    Eraser34 = MakeCursor(bmp);
                     break;
                 case 35:
-                    Eraser35 = new Cursor(bmp.GetHicon());
+                    Eraser35 = MakeCursor(bmp);
                     break;
                 case 36:
-                    Eraser36 = new Cursor(bmp.GetHicon());
+                    Eraser36 = MakeCursor(bmp);
                     break;
                 case 37:
-                    Eraser37 = new Cursor(bmp.GetHicon());
+                    Eraser37 = MakeCursor(bmp);
                     break;
                 case 38:
-                    Eraser38 = new Cursor(bmp.GetHicon());
+                    Eraser38 = MakeCursor(bmp);
                     break;
                 case 39:
-                    Eraser39 = new Cursor(bmp.GetHicon());
+                    Eraser39 = MakeCursor(bmp);
                     break;
                 case 40:
-                    Eraser40 = new Cursor(bmp.GetHicon());
+                    Eraser40 = MakeCursor(bmp);
                     break;
                 case 41:
-                    Eraser41 = new Cursor(bmp.GetHicon());
+                    Eraser41 = MakeCursor(bmp);
                     break;
                 case 42:
-                    Eraser42 = new Cursor(bmp.GetHicon());
+                    Eraser42 = MakeCursor(bmp);
                     break;
                 case 43:
-                    Eraser43 = new Cursor(bmp.GetHicon());
+                    Eraser43 = MakeCursor(bmp);
                     break;
                 case 44:
-                    Eraser44 = new Cursor(bmp.GetHicon());
+                    Eraser44 = MakeCursor(bmp);
                     break;
                 case 45:
-                    Eraser45 = new Cursor(bmp.GetHicon());
+                    Eraser45 = MakeCursor(bmp);
                     break;
                 case 46:
-                    Eraser46 = new Cursor(bmp.GetHicon());
+                    Eraser46 = MakeCursor(bmp);
                     break;
                 case 47:
-                    Eraser47 = new Cursor(bmp.GetHicon());
+                    Eraser47 = MakeCursor(bmp);
                     break;
                 case 48:
-                    Eraser48 = new Cursor(bmp.GetHicon());
+                    Eraser48 = MakeCursor(bmp);
                     break;
                 case 49:
-                    Eraser49 = new Cursor(bmp.GetHicon());
+                    Eraser49 = MakeCursor(bmp);
                     break;
                 case 50:
-                    Eraser50 = new Cursor(bmp.GetHicon());
+                    Eraser50 = MakeCursor(bmp);
                     break;
                 case 51:
-                    Eraser51 = new Cursor(bmp.GetHicon());
+                    Eraser51 = MakeCursor(bmp);
                     break;
                 case 52:
-                    Eraser52 = new Cursor(bmp.GetHicon());
+                    Eraser52 = MakeCursor(bmp);
                     break;
                 case 53:
-                    Eraser53 = new Cursor(bmp.GetHicon());
+                    Eraser53 = MakeCursor(bmp);
                     break;
                 case 54:
-                    Eraser54 = new Cursor(bmp.GetHicon());
+                    Eraser54 = MakeCursor(bmp);
                     break;
                 case 55:
-                    Eraser55 = new Cursor(bmp.GetHicon());
+                    Eraser55 = MakeCursor(bmp);
                     break;
                 case 56:
-                    Eraser56 = new Cursor(bmp.GetHicon());
+                    Eraser56 = MakeCursor(bmp);
                     break;
                 case 57:
-                    Eraser57 = new Cursor(bmp.GetHicon());
+                    Eraser57 = MakeCursor(bmp);
                     break;
                 case 58:
-                    Eraser58 = new Cursor(bmp.GetHicon());
+                    Eraser58 = MakeCursor(bmp);
                     break;
                 case 59:
-                    Eraser59 = new Cursor(bmp.GetHicon());
+                    Eraser59 = MakeCursor(bmp);
                     break;
                 case 60:
-                    Eraser60 = new Cursor(bmp.GetHicon());
+                    Eraser60 = MakeCursor(bmp);
                     break;
                 case 61:
-                    Eraser61 = new Cursor(bmp.GetHicon());
+                    Eraser61 = MakeCursor(bmp);
                     break;
                 case 62:
-                    Eraser62 = new Cursor(bmp.GetHicon());
+                    Eraser62 = MakeCursor(bmp);
                     break;
                 case 63:
-                    Eraser63 = new Cursor(bmp.GetHicon());
+                    Eraser63 = MakeCursor(bmp);
                     break;
                 case 64:
-                    Eraser64 = new Cursor(bmp.GetHicon());
+                    Eraser64 = MakeCursor(bmp);
                     break;
                 case 65:
-                    Eraser65 = new Cursor(bmp.GetHicon());
+                    Eraser65 = MakeCursor(bmp);
                     break;
                 case 66:
-                    Eraser66 = new Cursor(bmp.GetHicon());
+                    Eraser66 = MakeCursor(bmp);
                     break;
                 case 67:
-                    Eraser67 = new Cursor(bmp.GetHicon());
+                    Eraser67 = MakeCursor(bmp);
                     break;
                 case 68:
-                    Eraser68 = new Cursor(bmp.GetHicon());
+                    Eraser68 = MakeCursor(bmp);
                     break;
                 case 69:
-                    Eraser69 = new Cursor(bmp.GetHicon());
+                    Eraser69 = MakeCursor(bmp);
                     break;
                 case 70:
-                    Eraser70 = new Cursor(bmp.GetHicon());
+                    Eraser70 = MakeCursor(bmp);
                     break;
                 case 71:
-                    Eraser71 = new Cursor(bmp.GetHicon());
+                    Eraser71 = MakeCursor(bmp);
                     break;
                 case 72:
-                    Eraser72 = new Cursor(bmp.GetHicon());
+                    Eraser72 = MakeCursor(bmp);
                     break;
                 case 73:
-                    Eraser73 = new Cursor(bmp.GetHicon());
+                    Eraser73 = MakeCursor(bmp);
                     break;
                 case 74:
-                    Eraser74 = new Cursor(bmp.GetHicon());
+                    Eraser74 = MakeCursor(bmp);
                     break;
                 case 75:
-                    Eraser75 = new Cursor(bmp.GetHicon());
+                    Eraser75 = MakeCursor(bmp);
                     break;
                 case 76:
-                    Eraser76 = new Cursor(bmp.GetHicon());
+                    Eraser76 = MakeCursor(bmp);
                     break;
                 case 77:
-                    Eraser77 = new Cursor(bmp.GetHicon());
+                    Eraser77 = MakeCursor(bmp);
                     break;
                 case 78:
-                    Eraser78 = new Cursor(bmp.GetHicon());
+                    Eraser78 = MakeCursor(bmp);
                     break;
                 case 79:
-                    Eraser79 = new Cursor(bmp.GetHicon());
+                    Eraser79 = MakeCursor(bmp);
                     break;
                 case 80:
-                    Eraser80 = new Cursor(bmp.GetHicon());
+                    Eraser80 = MakeCursor(bmp);
                     break;
                 case 81:
-                    Eraser81 = new Cursor(bmp.GetHicon());
+                    Eraser81 = MakeCursor(bmp);
                     break;
                 case 82:
-                    Eraser82 = new Cursor(bmp.GetHicon());
+                    Eraser82 = MakeCursor(bmp);
                     break;
                 case 83:
-                    Eraser83 = new Cursor(bmp.GetHicon());
+                    Eraser83 = MakeCursor(bmp);
                     break;
                 case 84:
-                    Eraser84 = new Cursor(bmp.GetHicon());
+                    Eraser84 = MakeCursor(bmp);
                     break;
                 case 85:
-                    Eraser85 = new Cursor(bmp.GetHicon());
+                    Eraser85 = MakeCursor(bmp);
                     break;
                 case 86:
-                    Eraser86 = new Cursor(bmp.GetHicon());
+                    Eraser86 = MakeCursor(bmp);
                     break;
                 case 87:
-                    Eraser87 = new Cursor(bmp.GetHicon());
+                    Eraser87 = MakeCursor(bmp);
                     break;
                 case 88:
-                    Eraser88 = new Cursor(bmp.GetHicon());
+                    Eraser88 = MakeCursor(bmp);
                     break;
                 case 89:
-                    Eraser89 = new Cursor(bmp.GetHicon());
+                    Eraser89 = MakeCursor(bmp);
                     break;
                 case 90:
-                    Eraser90 = new Cursor(bmp.GetHicon());
+                    Eraser90 = MakeCursor(bmp);
                     break;
                 case 91:
-                    Eraser91 = new Cursor(bmp.GetHicon());
+                    Eraser91 = MakeCursor(bmp);
                     break;
                 case 92:
-                    Eraser92 = new Cursor(bmp.GetHicon());
+                    Eraser92 = MakeCursor(bmp);
                     break;
                 case 93:
-                    Eraser93 = new Cursor(bmp.GetHicon());
+                    Eraser93 = MakeCursor(bmp);
                     break;
                 case 94:
-                    Eraser94 = new Cursor(bmp.GetHicon());
+                    Eraser94 = MakeCursor(bmp);
                     break;
                 case 95:
-                    Eraser95 = new Cursor(bmp.GetHicon());
+                    Eraser95 = MakeCursor(bmp);
                     break;
                 case 96:
-                    Eraser96 = new Cursor(bmp.GetHicon());
+                    Eraser96 = MakeCursor(bmp);
                     break;
                 case 97:
-                    Eraser97 = new Cursor(bmp.GetHicon());
+                    Eraser97 = MakeCursor(bmp);
                     break;
                 case 98:
-                    Eraser98 = new Cursor(bmp.GetHicon());
+                    Eraser98 = MakeCursor(bmp);
                     break;
                 case 99:
-                    Eraser99 = new Cursor(bmp.GetHicon());
+                    Eraser99 = MakeCursor(bmp);
                     break;
                 case 100:
-                    Eraser100 = new Cursor(bmp.GetHicon());
+                    Eraser100 = MakeCursor(bmp);
                     break;
             }
         }        
