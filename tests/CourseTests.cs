@@ -108,6 +108,17 @@ namespace LearnToDraw.Tests
 			Program.Call(learn, "Learn_KeyDown", null, new KeyEventArgs(keys));
 		}
 
+		/// <summary>An arrow key as the message loop hands it to the focused control.</summary>
+		static void Arrow(Learn learn, Keys keys)
+		{
+			Control focused = learn.ActiveControl;
+			while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+				focused = ((ContainerControl)focused).ActiveControl;
+			Message m = Message.Create(focused.Handle, 0x100, (IntPtr)(int)keys, IntPtr.Zero);
+			if (focused.PreProcessControlMessage(ref m) == PreProcessControlState.MessageNeeded)
+				Program.Call(focused, "WndProc", m);
+		}
+
 		[Fact]
 		public void Zoom_stops_at_the_whole_picture_and_at_the_least_part()
 		{
@@ -133,11 +144,11 @@ namespace LearnToDraw.Tests
 			using (Learn learn = Program.Open(0, 1))
 			{
 				TabData tab = Program.Tab(learn);
-				Key(learn, Keys.Right);
+				Arrow(learn, Keys.Right);
 				Assert.Equal(Point.Empty, tab.showArea.Location);
 				Key(learn, Keys.Control | Keys.Oemplus);
-				Key(learn, Keys.Right);
-				Assert.True(tab.showArea.X > 0);
+				Arrow(learn, Keys.Right);
+				Assert.Equal(new Point(7, 0), tab.showArea.Location);
 				for (int i = 0; i < 20; i++)
 				{
 					Program.Call(learn, "pbxRight_Click", null, EventArgs.Empty);
@@ -146,7 +157,7 @@ namespace LearnToDraw.Tests
 				Assert.Equal(new Point(80, 80), tab.showArea.Location);
 				Assert.Equal(new PointF(0.2f, 0.2f), tab.showAreaF.Location);
 				for (int i = 0; i < 20; i++)
-					Key(learn, Keys.Left);
+					Arrow(learn, Keys.Left);
 				Assert.Equal(0, tab.showArea.X);
 			}
 		}

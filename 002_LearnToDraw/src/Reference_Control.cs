@@ -152,6 +152,18 @@ namespace Learn_To_Draw
 			else if(mode == Mode.ZoomOut)
 				m_ReferenceZoomClick(false);
 		}
+		/// <summary>
+		/// Claims the arrow keys as WndProc's WM_GETDLGCODE answer does; Mono sends no such message.
+		/// </summary>
+		protected override bool IsInputKey(Keys keyData)
+		{
+			switch (keyData)
+			{
+				case Keys.Left: case Keys.Right: case Keys.Up: case Keys.Down:
+					return true;
+			}
+			return base.IsInputKey(keyData);
+		}
 		protected override void WndProc(ref Message m)
         {
             // The base result is kept and the arrow and character flags are added to it, so arrow
