@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Learn_To_Draw;
@@ -26,6 +27,39 @@ namespace LearnToDraw.Tests
 				Assert.True(tabs[1][1].refLoaded && tabs[1][1].drawLoaded);
 				Assert.True(((Control)Program.Get(learn, "drawingControl")).Visible);
 			}
+		}
+
+		static TabData[][] Read(string course)
+		{
+			string folder = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+			try
+			{
+				File.WriteAllText("exercises.xml", "<course><main_tab title='Lines'><!-- first the text --><tab title='Welcome' text='welcome.rtf'/>"
+					+ "<note title='Later'/><tab title='Circle' reference='circle.png'/></main_tab>" + course + "</course>");
+				using (TabsControl tabsControl = new TabsControl())
+					return tabsControl.tabs;
+			}
+			finally
+			{
+				Environment.CurrentDirectory = folder;
+			}
+		}
+
+		[Fact]
+		public void Only_the_tabs_read_in_full_get_pages()
+		{
+			bool told = false;
+			Program.Answer<Form>(message => { told = true; message.Close(); });
+			TabData[][] tabs = Read("<main_tab title='Shapes'><tab title='Square' reference='square.png'/></main_tab>");
+			Assert.False(told);
+			Assert.Equal(new[] {2, 1}, tabs.Select(t => t.Length));
+			Assert.Equal("Circle", tabs[0][1].title);
+
+			// a bad number in the second main tab leaves the first
+			tabs = Read("<main_tab title='Shapes'><tab title='Square' reference='square.png'/><tab reference='triangle.png' gridx='four'/></main_tab>");
+			Assert.True(told);
+			Assert.Equal(new[] {2}, tabs.Select(t => t.Length));
 		}
 
 		[Fact]

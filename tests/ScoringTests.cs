@@ -54,16 +54,19 @@ namespace LearnToDraw.Tests
 		}
 
 		[Fact]
-		public void The_open_cell_shows_its_own_score_where_gridx_differs_from_gridy()
+		public void Progress_shows_the_open_cells_score_and_the_course_in_percent()
 		{
 			using (Learn learn = Program.Open(1, 1))
 			{
-				TabData tab = Program.Tab(learn);
-				for (int k = 0; k < tab.scores.Length; k++)
-					tab.scores[k] = k;
-				tab.ChangeCell(2, 1);
+				TabData[][] tabs = (TabData[][])Program.Get(learn, "tabs");
+				// of the three exercises, the circle and the triangle are passed
+				foreach (TabData tab in new[] {tabs[0][1], tabs[0][2], tabs[1][1]})
+					for (int k = 0; k < tab.scores.Length; k++)
+						tab.scores[k] = tab == tabs[0][2] ? 10 : 80 + k;
+				tabs[1][1].ChangeCell(2, 1);
 				Program.Call(learn, "DisplayProgress");
-				Assert.Equal("6", ((Label)Program.Get(learn, "lblCellProgress")).Text);
+				Assert.Equal("86", ((Label)Program.Get(learn, "lblCellProgress")).Text);
+				Assert.Equal("Course Progress 67%", ((Label)Program.Get(learn, "lblCourseProgress")).Text);
 			}
 		}
 

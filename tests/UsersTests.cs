@@ -96,6 +96,11 @@ namespace LearnToDraw.Tests
 			Assert.Equal("ABC234", stored.Item(1).GetId());
 			Assert.Equal(1, stored.Item(1).GetMainTabId());
 			Assert.Equal(1, stored.Item(1).GetTabId());
+
+			users.Rename(0, "Ben\tBrown");
+			users.ToStorage();
+			Assert.Equal("Ben Brown", Users.FromStorage().Item(0).GetName());
+			Assert.Equal("ABC234", Users.FromStorage().Item(1).GetId());
 		}
 	}
 }

@@ -47,6 +47,9 @@ namespace SimilarityCs
             // The bits stay locked until here because the native routine reads Scan0 directly.
             image1.UnlockBits(bitmapData1);
             image2.UnlockBits(bitmapData2);
+            // image1 and image2 are the scaled copies here, not the caller's bitmaps.
+            image1.Dispose();
+            image2.Dispose();
         }
         public Bitmap Scale(Bitmap bmp, int width, int height)
         {

@@ -71,6 +71,8 @@ namespace Learn_To_Draw {
 			if (tab.gridx * tab.gridy > scoreLabels.GetLength(0)) {
 				for (int i = 0; i < scoreLabels.GetLength(0); ++i) {
 					Controls.Remove(scoreLabels[i]);
+					scoreLabels[i].Dispose();
+					scoreLabels[i].Font.Dispose();
 				}
 				InitializeLabels(tab.gridx * tab.gridy);
 			}

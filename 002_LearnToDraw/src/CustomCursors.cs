@@ -150,6 +150,10 @@ namespace Learn_To_Draw
             // The cursor shows the bitmap at its own size. Only the outline is drawn, so the
             // inside of the pencil stays transparent.
             Pencil = MakeCursor(pencilBmp);
+            gp.Dispose();
+            p.Dispose();
+            g.Dispose();
+            pencilBmp.Dispose();
 
             // The zoom-in glyph is a 16-pixel circle centred on (16,16), a plus sign through that
             // centre, and a handle running from (22,22) to the bottom-right corner.
@@ -161,6 +165,9 @@ namespace Learn_To_Draw
             g.DrawLine(p, 22, 22, 32, 32);
             g.DrawEllipse(p, 8, 8, 16, 16);
             ZoomIn = MakeCursor(zoomInBmp);
+            p.Dispose();
+            g.Dispose();
+            zoomInBmp.Dispose();
 
             // The zoom-out glyph matches zoom-in but has only the horizontal bar, with no vertical
             // stroke.
@@ -171,9 +178,9 @@ namespace Learn_To_Draw
             g.DrawLine(p, 22, 22, 32, 32);
             g.DrawEllipse(p, 8, 8, 16, 16);
             ZoomOut = MakeCursor(zoomOutBmp);
-            // Only this last Graphics object is disposed; the earlier ones were replaced when g
-            // was reassigned.
+            p.Dispose();
             g.Dispose();
+            zoomOutBmp.Dispose();
 
             // One pen and one brush are shared by all eraser bitmaps and released after the loop.
             p = new Pen(Color.Black);

@@ -70,6 +70,10 @@ namespace Learn_To_Draw
 				if (components != null) {
 					components.Dispose();
 				}
+				graph.Dispose();
+				pen.Dispose();
+				brush.Dispose();
+				filePen.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -110,10 +114,9 @@ namespace Learn_To_Draw
 					// 280-pixel box gives a factor of 4.
 					offSet.Scale((float)pbxDrawing.Image.Width / pbxDrawing.Width,
 						(float)pbxDrawing.Image.Height / pbxDrawing.Height);
-					GraphicsPath outPath = new GraphicsPath();
 					// The clone is transformed instead of myPath, so the screen-space path is left
 					// unchanged.
-					outPath = (GraphicsPath)myPath.Clone();
+					GraphicsPath outPath = (GraphicsPath)myPath.Clone();
 					outPath.Transform(offSet);
 					int width;
 					// A fixed line width is given in image pixels and only applies to the black
@@ -140,6 +143,8 @@ namespace Learn_To_Draw
 						                       pp.Y - width / 2, width, width);
 					}
 					drawBitmap.Dispose();
+					outPath.Dispose();
+					offSet.Dispose();
 					// Only strokes that were copied onto the image mark the tab as unsaved;
 					// strokes made with no image or no path do not.
 					tab.notSaved = true;
@@ -166,6 +171,9 @@ namespace Learn_To_Draw
 					graph.SmoothingMode = SmoothingMode.AntiAlias;
 				}
 				mouseDown = true;
+				if (myPath != null) {
+					myPath.Dispose();
+				}
 				myPath = new GraphicsPath();
 				// A zero-length line gives the path a last point, which MouseMove relies on
 				// through GetLastPoint.

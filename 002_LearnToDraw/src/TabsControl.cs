@@ -188,12 +188,11 @@ namespace Learn_To_Draw
 			{
 				// The file holds one float per line, one line per grid cell, in the same order as
 				// the scores array.
-				System.IO.TextReader tr = new System.IO.StreamReader(System.IO.Path.Combine(appDataPath, appDir, user.GetId(), filename + ".txt"));
-
-				for(int k = 0; k < scores.GetLength(0); k++){
-					scores[k] = float.Parse(tr.ReadLine());
+				using(System.IO.TextReader tr = new System.IO.StreamReader(System.IO.Path.Combine(appDataPath, appDir, user.GetId(), filename + ".txt"))){
+					for(int k = 0; k < scores.GetLength(0); k++){
+						scores[k] = float.Parse(tr.ReadLine());
+					}
 				}
-                                tr.Close();
 			}catch{
 				for(int k = 0; k < scores.GetLength(0); k++)
 					scores[k] = 0;
@@ -389,6 +388,7 @@ namespace Learn_To_Draw
                 tr.XmlResolver = null;
                 System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
                 doc.Load(tr);
+                tr.Close();
 
                 System.Xml.XmlElement root = doc.DocumentElement;
 
@@ -403,13 +403,12 @@ namespace Learn_To_Draw
                 int mainTabId = 0;
                 foreach (System.Xml.XmlNode mainNode in mainNodes)
                 {
-                    // Every child node counts as a sub tab, so comments or whitespace nodes in the
-                    // XML still get a page. Those leave a null TabData, which fails at the title
-                    // check below.
-                    tc[mainTabId] = mainNode.ChildNodes.Count;
+                    // Only child elements with a reference or a text are sub tabs, so comments and
+                    // other nodes get no page.
+                    tc[mainTabId] = mainNode.SelectNodes("*[@reference or @text]").Count;
                     mt[mainTabId] = mainNode.Attributes["title"].Value;
 
-                    System.Xml.XmlNodeList subNodes = mainNode.ChildNodes;
+                    System.Xml.XmlNodeList subNodes = mainNode.SelectNodes("*[@reference or @text]");
 
                     int subTabId = 0;
                     tabs[mainTabId] = new TabData[subNodes.Count];
@@ -455,6 +454,11 @@ namespace Learn_To_Draw
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                // Pages are built only for the main tabs read in full before the error.
+                mtc = 0;
+                while (mtc < tabs.Length && tabs[mtc] != null && Array.IndexOf(tabs[mtc], null) < 0)
+                    mtc++;
+                Array.Resize(ref tabs, mtc);
             }
 
             //initialize controls

@@ -8,6 +8,8 @@ namespace Learn_To_Draw
 		private string id;
 		private int mainTabId;
 		private int tabId;
+		// One generator for all ids: generators made close together from the clock repeat.
+		private static Random r = new Random();
 
 		public User(string name)
 		{
@@ -53,10 +55,6 @@ namespace Learn_To_Draw
 		public static string GetRandom(int numChars)
 		{
 			string[] chars = {"A","B","C","D","E","F","G","H","I","J","K","L","M","N","P","Q","R","S","T","U","V","W","X","Y","Z","2","3","4","5","6","7","8","9"};
-			// A new unseeded Random per call uses the clock, so two calls close together can
-			// return the same id.
-			Random r = new Random();
-
 			string id = string.Empty;
 			for(int i = 0; i < numChars; i++){
 				// The upper bound of Next is exclusive, so 0..32 covers all 33 characters. The

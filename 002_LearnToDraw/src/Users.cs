@@ -24,12 +24,18 @@ namespace Learn_To_Draw
 			//create stream
 			StreamWriter sw = new StreamWriter(isoStream);
 
-			//write
-			for(int i = 0; i < Count; i++)
-				sw.WriteLine(Item(i).GetName() + "\t" + Item(i).GetId() + "\t" + Item(i).GetMainTabId().ToString() + "\t" + Item(i).GetTabId().ToString());
-
-			//close stream
-			sw.Close();
+			try
+			{
+				//write; a tab in a name would split the name's field, so it is written as a space
+				for(int i = 0; i < Count; i++)
+					sw.WriteLine(Item(i).GetName().Replace('\t', ' ') + "\t" + Item(i).GetId() + "\t" + Item(i).GetMainTabId().ToString() + "\t" + Item(i).GetTabId().ToString());
+			}
+			finally
+			{
+				//close stream
+				sw.Close();
+				isoStore.Close();
+			}
 		}
 
 		public static Users FromStorage()
@@ -50,21 +56,27 @@ namespace Learn_To_Draw
 				{
 					StreamReader sr = new StreamReader(isoStream);
 
-					string line;
-					while((line = sr.ReadLine()) != null)
+					try
 					{
-						string[] words = line.Split('\t');
-						// A line with fewer than four fields makes a new user with a fresh random
-						// id, so that user's saved data folder is no longer linked.
-						if(words.GetLength(0) >= 4)
-							users.Add(new User(words[0], words[1], int.Parse(words[2]), int.Parse(words[3])));
-						else
-							users.Add(new User(words[0]));
+						string line;
+						while((line = sr.ReadLine()) != null)
+						{
+							string[] words = line.Split('\t');
+							// A line with fewer than four fields makes a new user with a fresh random
+							// id, so that user's saved data folder is no longer linked.
+							if(words.GetLength(0) >= 4)
+								users.Add(new User(words[0], words[1], int.Parse(words[2]), int.Parse(words[3])));
+							else
+								users.Add(new User(words[0]));
+						}
 					}
-
-					sr.Close();
+					finally
+					{
+						sr.Close();
+					}
 				}
 			}
+			isoStore.Close();
                         // The list is never returned empty; a Guest user is added.
                         if(users.Count == 0)
 				users.Add(new User("Guest"));
