@@ -405,10 +405,9 @@ namespace Learn_To_Draw
                 {
                     // Only child elements with a reference or a text are sub tabs, so comments and
                     // other nodes get no page.
-                    tc[mainTabId] = mainNode.SelectNodes("*[@reference or @text]").Count;
-                    mt[mainTabId] = mainNode.Attributes["title"].Value;
-
                     System.Xml.XmlNodeList subNodes = mainNode.SelectNodes("*[@reference or @text]");
+                    tc[mainTabId] = subNodes.Count;
+                    mt[mainTabId] = mainNode.Attributes["title"].Value;
 
                     int subTabId = 0;
                     tabs[mainTabId] = new TabData[subNodes.Count];
