@@ -702,8 +702,8 @@ namespace Learn_To_Draw
 	    if (canResize)
 	    {
 		    // Scales are relative to the 640x480 designer size. A 960x600 form gives 1.5 and 1.25.
-		    currentScaleX = (float)this.Width/(float)formDesignerWidth;
-		    currentScaleY = (float)this.Height/(float)formDesignerHeight;
+		    currentScaleX = (float)this.Width/formDesignerWidth;
+		    currentScaleY = (float)this.Height/formDesignerHeight;
 		    // The drawing and cell views use the smaller scale so they keep their aspect ratio.
 		    // With the numbers above, a 280-wide original becomes 350.
 		    float minScale = Math.Min(currentScaleX, currentScaleY);
@@ -762,7 +762,7 @@ namespace Learn_To_Draw
 		    rtbText.Visible = false;
 		    pbxIllustration.Visible = false;
 	      // The exercise views take the tab's original drawing size times the smaller form scale.
-	      float minScale = (float)Math.Min(currentScaleX, currentScaleY);
+	      float minScale = Math.Min(currentScaleX, currentScaleY);
 	      drawingControl.Bounds = new Rectangle(drawingControl.Location.X, drawingControl.Location.Y, (int)(tabs[mainTabId][tabId].origDrawingSize.Width*minScale), (int)(tabs[mainTabId][tabId].origDrawingSize.Height*minScale));
 	      cellsControl.Bounds =   new Rectangle(cellsControl.Location.X,   cellsControl.Location.Y,   (int)(tabs[mainTabId][tabId].origDrawingSize.Width*minScale), (int)(tabs[mainTabId][tabId].origDrawingSize.Height*minScale));
 		    cellsControl.referenceControl.SetBitmap(tabs[mainTabId][tabId]);

@@ -221,7 +221,7 @@ namespace Learn_To_Draw
 				// Height follows the drawing's aspect ratio from the zoomed width, so the visible
 				// area keeps the picture's proportions. Example: width 300 on an 800x600 drawing
 				// gives height 225.
-				int height = (int)(zoomFactor * showArea.Width * ((Bitmap)drawBitmap0).Height / ((Bitmap)drawBitmap0).Width);
+				int height = (int)(zoomFactor * showArea.Width * drawBitmap0.Height / drawBitmap0.Width);
 
 				//constraint zoom to not exceed image boundaries
 				if(width >= drawBitmap0.Width || height >= drawBitmap0.Height){
@@ -236,7 +236,7 @@ namespace Learn_To_Draw
 
 				// Scale is taken against the reference width, so drawing and reference must share
 				// a width for it to match the visible area.
-				this.scale = (double)width / (double)refBitmap0.Width;
+				this.scale = (double)width / refBitmap0.Width;
 
 				// Centres the area on (x, y), then clamps it inside the drawing. Example: x=50,
 				// width=200 on an 800-wide drawing gives nx=0, not -50.
@@ -247,8 +247,8 @@ namespace Learn_To_Draw
 				showArea.Location = new Point(nx, ny);
 				// The F rectangle keeps the same area as fractions of the drawing size, so it
 				// still holds if the bitmap is rebuilt at another resolution.
-				showAreaF.Size = new SizeF((float)width/(float)drawBitmap0.Width, (float)height/(float)drawBitmap0.Height);
-				showAreaF.Location = new PointF((float)nx/(float)drawBitmap0.Width, (float)ny/(float)drawBitmap0.Height);
+				showAreaF.Size = new SizeF((float)width/drawBitmap0.Width, (float)height/drawBitmap0.Height);
+				showAreaF.Location = new PointF((float)nx/drawBitmap0.Width, (float)ny/drawBitmap0.Height);
 			}
 		}
 
@@ -261,7 +261,7 @@ namespace Learn_To_Draw
 				int ny = Math.Min(Math.Max(0, showArea.Location.Y + y), drawBitmap0.Height - showArea.Size.Height);
 
 				showArea.Location = new Point(nx, ny);
-				showAreaF.Location = new PointF((float)nx/(float)drawBitmap0.Width, (float)ny/(float)drawBitmap0.Height);
+				showAreaF.Location = new PointF((float)nx/drawBitmap0.Width, (float)ny/drawBitmap0.Height);
 			}
 		}
 
@@ -291,7 +291,7 @@ namespace Learn_To_Draw
 			score /= scores.GetLength(0);
 
 			// Rounded to two decimals, so an average of 0.4567 becomes 0.46.
-			score = (float)Math.Round((double)score, 2);
+			score = (float)Math.Round(score, 2);
 
 			return score;
 		}
@@ -436,7 +436,7 @@ namespace Learn_To_Draw
                         else if (subNode.Attributes["text"] != null)
                         {
                             if (subNode.Attributes["illustration"] != null)
-                                tabs[mainTabId][subTabId] = new TabData(mainTabId, subTabId, subNode.Attributes["text"].Value, (subNode.Attributes["illustration"]).Value);
+                                tabs[mainTabId][subTabId] = new TabData(mainTabId, subTabId, subNode.Attributes["text"].Value, subNode.Attributes["illustration"].Value);
                             else
                                 tabs[mainTabId][subTabId] = new TabData(mainTabId, subTabId, subNode.Attributes["text"].Value);
 

@@ -28,8 +28,8 @@ namespace SimilarityCs
 
             // Locking as Format24bppRgb gives 3 bytes per pixel; Stride may exceed width * 3
             // because GDI+ pads rows to 4 bytes.
-            BitmapData bitmapData1 = image1.LockBits(new Rectangle(0, 0, (image1).Width, (image1).Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
-            BitmapData bitmapData2 = image2.LockBits(new Rectangle(0, 0, (image2).Width, (image2).Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+            BitmapData bitmapData1 = image1.LockBits(new Rectangle(0, 0, image1.Width, image1.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+            BitmapData bitmapData2 = image2.LockBits(new Rectangle(0, 0, image2.Width, image2.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
 
             scores = new float[gridx * gridy];
 
