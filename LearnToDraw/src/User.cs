@@ -9,7 +9,7 @@ namespace Learn_To_Draw
 		private int mainTabId;
 		private int tabId;
 		// One generator for all ids: generators made close together from the clock repeat.
-		private static Random r = new Random();
+		private static Random random = new Random();
 
 		public User(string name)
 		{
@@ -57,9 +57,9 @@ namespace Learn_To_Draw
 			string[] chars = {"A","B","C","D","E","F","G","H","I","J","K","L","M","N","P","Q","R","S","T","U","V","W","X","Y","Z","2","3","4","5","6","7","8","9"};
 			string id = string.Empty;
 			for(int i = 0; i < numChars; i++){
-				// The upper bound of Next is exclusive, so 0..32 covers all 33 characters. The
+				// The upper bound of Next is exclusive, so the index covers the whole list. The
 				// letter O and the digits 0 and 1 are left out of the list.
-				id += chars[r.Next(0, 33)];
+				id += chars[random.Next(0, chars.Length)];
 			}
 
 			return id;
