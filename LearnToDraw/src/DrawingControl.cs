@@ -106,18 +106,18 @@ namespace Learn_To_Draw
 			mouseDown = false;
 			if (mode == Mode.Pencil || mode == Mode.Eraser) {
 				if (myPath != null && pbxDrawing.Image != null) {
-					Graphics drawBitmap = Graphics.FromImage(pbxDrawing.Image);
-					drawBitmap.SmoothingMode = SmoothingMode.AntiAlias;
-					Matrix offSet = new Matrix();
+					Graphics bitmapGraphics = Graphics.FromImage(pbxDrawing.Image);
+					bitmapGraphics.SmoothingMode = SmoothingMode.AntiAlias;
+					Matrix scaleMatrix = new Matrix();
 					// The path was recorded in screen coordinates of the picture box, so it is
 					// scaled by image size over box size. Example: a 1120-pixel image in a
 					// 280-pixel box gives a factor of 4.
-					offSet.Scale((float)pbxDrawing.Image.Width / pbxDrawing.Width,
+					scaleMatrix.Scale((float)pbxDrawing.Image.Width / pbxDrawing.Width,
 						(float)pbxDrawing.Image.Height / pbxDrawing.Height);
 					// The clone is transformed instead of myPath, so the screen-space path is left
 					// unchanged.
 					GraphicsPath outPath = (GraphicsPath)myPath.Clone();
-					outPath.Transform(offSet);
+					outPath.Transform(scaleMatrix);
 					int width;
 					// A fixed line width is given in image pixels and only applies to the black
 					// pencil; the eraser, with a white pen, always goes through the scaled branch.
@@ -135,16 +135,16 @@ namespace Learn_To_Draw
 						}
 					}
 					filePen.Width = width;
-					drawBitmap.DrawPath(filePen, outPath);
+					bitmapGraphics.DrawPath(filePen, outPath);
 					// A filled circle goes on every path point so that corners and single-click
 					// dots come out round, the same as the live preview.
 					foreach (PointF pp in outPath.PathPoints) {
-						drawBitmap.FillEllipse(brush, pp.X - width / 2,
+						bitmapGraphics.FillEllipse(brush, pp.X - width / 2,
 						                       pp.Y - width / 2, width, width);
 					}
-					drawBitmap.Dispose();
+					bitmapGraphics.Dispose();
 					outPath.Dispose();
-					offSet.Dispose();
+					scaleMatrix.Dispose();
 					// Only strokes that were copied onto the image mark the tab as unsaved;
 					// strokes made with no image or no path do not.
 					tab.notSaved = true;
@@ -162,7 +162,7 @@ namespace Learn_To_Draw
 		private void gridDrawing_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if (mode == Mode.Pencil || mode == Mode.Eraser) {
-				// graphSet is false everywhere in the code shown, so every stroke gets a new
+				// graphSet is never set to true, so every stroke gets a new
 				// screen Graphics. That keeps it in step with the current box bounds after
 				// SetImage moves the box.
 				if (!graphSet) {
