@@ -147,13 +147,13 @@ namespace Learn_To_Draw
 			{
 				this.user = user;
 
-				string appDataPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
+				string myFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
 				string appDir = "Learn to Draw";
 
 				string filename = i + "." + j;
 
 				try{
-					Bitmap tempBitmap = (Bitmap)Bitmap.FromFile(System.IO.Path.Combine(appDataPath, appDir, user.GetId(), filename + ".jpeg"));
+					Bitmap tempBitmap = (Bitmap)Bitmap.FromFile(System.IO.Path.Combine(myFolder, appDir, user.GetId(), filename + ".jpeg"));
 					// The saved picture is redrawn at the reference size, so a stored file of
 					// another size is stretched to fit. refBitmap0 must already be loaded or this
 					// throws.
@@ -179,7 +179,7 @@ namespace Learn_To_Draw
 
 		public int LoadScores(int i, int j, User user)
 		{
-			string appDataPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
+			string myFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
 			string appDir = "Learn to Draw";
 
 			string filename = i + "." + j;
@@ -188,7 +188,7 @@ namespace Learn_To_Draw
 			{
 				// The file holds one float per line, one line per grid cell, in the same order as
 				// the scores array.
-				using(System.IO.TextReader tr = new System.IO.StreamReader(System.IO.Path.Combine(appDataPath, appDir, user.GetId(), filename + ".txt"))){
+				using(System.IO.TextReader tr = new System.IO.StreamReader(System.IO.Path.Combine(myFolder, appDir, user.GetId(), filename + ".txt"))){
 					for(int k = 0; k < scores.GetLength(0); k++){
 						scores[k] = float.Parse(tr.ReadLine());
 					}
@@ -313,17 +313,17 @@ namespace Learn_To_Draw
 
 		//event managing
 		public delegate void EventHandler();
-		private EventHandler d;
+		private EventHandler clickedHandler;
 
 		public event EventHandler OnClicked {
 			add {
 				lock (this) {
-					d += value;
+					clickedHandler += value;
 				}
 			}
 			remove {
 				lock (this) {
-					d -= value;
+					clickedHandler -= value;
 				}
 			}
 		}
@@ -400,17 +400,17 @@ namespace Learn_To_Draw
                 mt = new string[mtc];
                 tabs = new TabData[mtc][];
 
-                int mainTabId = 0;
+                int mainTabIndex = 0;
                 foreach (System.Xml.XmlNode mainNode in mainNodes)
                 {
                     // Only child elements with a reference or a text are sub tabs, so comments and
                     // other nodes get no page.
                     System.Xml.XmlNodeList subNodes = mainNode.SelectNodes("*[@reference or @text]");
-                    tc[mainTabId] = subNodes.Count;
-                    mt[mainTabId] = mainNode.Attributes["title"].Value;
+                    tc[mainTabIndex] = subNodes.Count;
+                    mt[mainTabIndex] = mainNode.Attributes["title"].Value;
 
                     int subTabId = 0;
-                    tabs[mainTabId] = new TabData[subNodes.Count];
+                    tabs[mainTabIndex] = new TabData[subNodes.Count];
                     foreach (System.Xml.XmlNode subNode in subNodes)
                     {
                         if (subNode.Attributes["reference"] != null)
@@ -424,30 +424,30 @@ namespace Learn_To_Draw
                                 setGridy = Int32.Parse(subNode.Attributes["gridy"].Value);
 
                             if (subNode.Attributes["score_reference"] != null && subNode.Attributes["line_width"] != null)
-                                tabs[mainTabId][subTabId] = new TabData(mainTabId, subTabId, subNode.Attributes["reference"].Value, subNode.Attributes["score_reference"].Value, Int32.Parse(subNode.Attributes["line_width"].Value), setGridx, setGridy);
+                                tabs[mainTabIndex][subTabId] = new TabData(mainTabIndex, subTabId, subNode.Attributes["reference"].Value, subNode.Attributes["score_reference"].Value, Int32.Parse(subNode.Attributes["line_width"].Value), setGridx, setGridy);
                             else if (subNode.Attributes["score_reference"] != null)
-                                tabs[mainTabId][subTabId] = new TabData(mainTabId, subTabId, subNode.Attributes["reference"].Value, subNode.Attributes["score_reference"].Value, 2, setGridx, setGridy);
+                                tabs[mainTabIndex][subTabId] = new TabData(mainTabIndex, subTabId, subNode.Attributes["reference"].Value, subNode.Attributes["score_reference"].Value, 2, setGridx, setGridy);
                             else
-                                tabs[mainTabId][subTabId] = new TabData(mainTabId, subTabId, subNode.Attributes["reference"].Value, setGridx, setGridy);
+                                tabs[mainTabIndex][subTabId] = new TabData(mainTabIndex, subTabId, subNode.Attributes["reference"].Value, setGridx, setGridy);
 
                             if (subNode.Attributes["title"] != null)
-                                tabs[mainTabId][subTabId].title = subNode.Attributes["title"].Value;
+                                tabs[mainTabIndex][subTabId].title = subNode.Attributes["title"].Value;
                         }
                         else if (subNode.Attributes["text"] != null)
                         {
                             if (subNode.Attributes["illustration"] != null)
-                                tabs[mainTabId][subTabId] = new TabData(mainTabId, subTabId, subNode.Attributes["text"].Value, subNode.Attributes["illustration"].Value);
+                                tabs[mainTabIndex][subTabId] = new TabData(mainTabIndex, subTabId, subNode.Attributes["text"].Value, subNode.Attributes["illustration"].Value);
                             else
-                                tabs[mainTabId][subTabId] = new TabData(mainTabId, subTabId, subNode.Attributes["text"].Value);
+                                tabs[mainTabIndex][subTabId] = new TabData(mainTabIndex, subTabId, subNode.Attributes["text"].Value);
 
                             if (subNode.Attributes["title"] != null)
-                                tabs[mainTabId][subTabId].title = subNode.Attributes["title"].Value;
+                                tabs[mainTabIndex][subTabId].title = subNode.Attributes["title"].Value;
                         }
 
                         subTabId++;
                     }
 
-                    mainTabId++;
+                    mainTabIndex++;
                 }
             }
             catch (Exception e)
@@ -554,15 +554,15 @@ namespace Learn_To_Draw
 		private void mainTabControl_Click(object sender, System.EventArgs e)
 		{
 			mainTabId = mainTabControl.SelectedIndex;
-			// Clicks that arrive during construction only update the ids; d is not called until
-			// clicksAllowed is set.
+			// Clicks that arrive during construction only update the ids; clickedHandler is not
+			// called until clicksAllowed is set.
 			if(tabControls[mainTabId] != null)
 				tabId = tabControls[mainTabId].SelectedIndex;
 			else
 				tabId = 0; //or -1, an index is not neccesary at this point
 
 			if(clicksAllowed)
-				d();
+				clickedHandler();
 		}
 
 		private void tabControl_Click(object sender, System.EventArgs e)
@@ -570,7 +570,7 @@ namespace Learn_To_Draw
 			tabId = tabControls[mainTabId].SelectedIndex;
 
 			if(clicksAllowed)
-				d();
+				clickedHandler();
 		}
 	}
 }
