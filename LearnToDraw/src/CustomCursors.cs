@@ -197,17 +197,17 @@ namespace Learn_To_Draw
                 // = 7 it gives ceil(17/16)*16 = 32; for i = 100 it gives ceil(110/16)*16 = 112.
                 // The float division makes Ceiling see a fraction; integer division would truncate
                 // first and could give a side smaller than the circle.
-                int x = (int)Math.Ceiling((i + 10) / 16.0f) * 16;
-                Bitmap bmp = new Bitmap(x, x);
+                int side = (int)Math.Ceiling((i + 10) / 16.0f) * 16;
+                Bitmap bmp = new Bitmap(side, side);
                 g = Graphics.FromImage(bmp);
-                // Integer halving centres the circle: for x = 32 and i = 7 the top-left corner is
+                // Integer halving centres the circle: for side = 32 and i = 7 the top-left corner is
                 // 16 - 3 = 13, so the circle spans 13 to 20. Odd widths therefore sit half a pixel
                 // off centre. Fill comes before the outline so the white interior does not paint
                 // over the black edge.
-                g.FillEllipse(sb, x / 2 - i / 2, x / 2 - i / 2, i, i);
+                g.FillEllipse(sb, side / 2 - i / 2, side / 2 - i / 2, i, i);
                 // DrawEllipse with width i covers i + 1 pixels, so the outline reaches one pixel
                 // past the fill; the margin from the size formula leaves room for it.
-                g.DrawEllipse(p, x / 2 - i / 2, x / 2 - i / 2, i, i);
+                g.DrawEllipse(p, side / 2 - i / 2, side / 2 - i / 2, i, i);
                 g.Dispose();
                 // The cursor is made inside AssignEraser before the bitmap is disposed on the
                 // next line, so this call must stay ahead of that Dispose.
